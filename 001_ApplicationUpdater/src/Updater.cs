@@ -63,6 +63,7 @@ namespace ApplicationUpdater
 
             AppDataPath = "C:";
             BaseVersion = "1.0.0.0";
+            UpdateInfoFileName = "updates.xml";
 
             ftpServerIP = "updates.example";
             ftpUserID = "updateuser";

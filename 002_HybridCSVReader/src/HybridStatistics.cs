@@ -928,7 +928,7 @@ namespace HybridCSVReader
             pcStatistic.Traces.removeAll();
 
             // The interval series is drawn as one trace at the interval start times.
-            int i = pcStatistic.Traces.add(LineTypes.XY_Aligned, System.Drawing.Color.Blue, 2);
+            int i = pcStatistic.Traces.add(LineTypes.StairCase, System.Drawing.Color.Blue, 2);
 
             pcStatistic.AxisX.Active.DateTimeScale = true;
             pcStatistic.Traces[i].loadPoints(dListX.ToArray(), dListY.ToArray());

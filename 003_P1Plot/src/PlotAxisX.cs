@@ -28,7 +28,7 @@ namespace P1_Plot
         /// </summary>
         internal override void updateScale()
         {
-            if (Mode == PlotAxisMode.Linear)
+            if (Mode == PlotAxisMode.LIN)
             {
                 // A zero span (max == min) makes gain infinite, so callers keep max above min.
                 // scale(bool) ensures this by widening a single-valued range.
@@ -160,7 +160,7 @@ namespace P1_Plot
             // decades. Example: factor 0.1 on a 500 px linear axis with gain 5 gives d = 10.
             double d = factor * PC.ChartArea.Width / gain;
             
-            if (Mode == PlotAxisMode.Linear)
+            if (Mode == PlotAxisMode.LIN)
             {
                 min = min + d;
                 max = max + d;
@@ -189,7 +189,7 @@ namespace P1_Plot
             // 0.8 gives d = 10, so 0..100 becomes 10..90, which is 80 % of the old span.
             double d = 0.5 * PC.ChartArea.Width / gain * (1.0 - factor);
 
-            if (Mode == PlotAxisMode.Linear)
+            if (Mode == PlotAxisMode.LIN)
             {
                 min = min + d;
                 max = max - d;
@@ -271,9 +271,9 @@ namespace P1_Plot
                     if (rangeMin < rangeMax)
                         max = rangeMax;
                     else
-                        max = Mode == PlotAxisMode.Linear ? rangeMin + 1.0 : rangeMin * 1.1;
+                        max = Mode == PlotAxisMode.LIN ? rangeMin + 1.0 : rangeMin * 1.1;
                 }
-                if (Mode == PlotAxisMode.Linear)
+                if (Mode == PlotAxisMode.LIN)
                 {
                     // The grid step depends on the span just found, so it must be computed before
                     // the ends are rounded to it.
@@ -328,7 +328,7 @@ namespace P1_Plot
             double[] xCoordA;
             int i;
             double minExp, maxExp;
-            if (Mode == PlotAxisMode.Linear)
+            if (Mode == PlotAxisMode.LIN)
             {
                 if (DateTimeScale)
                 {

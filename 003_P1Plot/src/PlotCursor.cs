@@ -152,12 +152,12 @@ namespace P1_Plot
 
                 // Log axes interpolate geometrically, e.g. from 10 to 1000 with Frac 0.5 gives
                 // 100, which is the visual midpoint.
-                if (Trace.AxisX.Mode == AxisMode.LINEAR)
+                if (Trace.AxisX.Mode == PlotAxisMode.LIN)
                     ValueX_ = ValueX_ + Position.Frac * (x1 - ValueX);
                 else
                     ValueX_ = ValueX_ * (Math.Pow((x1 / ValueX), Position.Frac));
 
-                if (Trace.AxisY.Mode == AxisMode.LINEAR)
+                if (Trace.AxisY.Mode == PlotAxisMode.LIN)
                     ValueY_ = ValueY_ + Position.Frac * (y1 - ValueY);
                 else
                     ValueY_ = ValueY_ * (Math.Pow((y1 / ValueY), Position.Frac));

@@ -136,12 +136,12 @@ namespace P1_Plot
             set { this.LineWidth_ = Math.Max(value, 1); }
         }
 
-        PointTypes PointType_ = PointTypes.NoPoint;
+        PointTypes PointType_ = PointTypes.None;
 
         /// <summary>
         /// Points on a trace can be drawn using symbols of various shapes.  PointType
         /// defines the shape of point symbol that are drawn on the trace at point locations.
-        /// default value is NoPoint.
+        /// default value is None.
         /// </summary>
         public PointTypes PointType
         {
@@ -261,7 +261,7 @@ namespace P1_Plot
 
         internal PlotAxis Axis(PlotAxisDirections Direction)
         {
-            if (Direction == PlotAxisDirections.X) { return AxisX; }
+            if (Direction == PlotAxisDirections.Horizontal) { return AxisX; }
             else { return AxisY; }
         }
 
@@ -282,13 +282,13 @@ namespace P1_Plot
                 if (DataPoints.Count > 0)
                 {
                     // yOffset is added here because ymin and ymax are cached without it.
-                    vmin = (Direction == PlotAxisDirections.X) ? (xmin) : (ymin+yOffset);
-                    vmax = (Direction == PlotAxisDirections.X) ? (xmax) : (ymax+yOffset);
+                    vmin = (Direction == PlotAxisDirections.Horizontal) ? (xmin) : (ymin+yOffset);
+                    vmax = (Direction == PlotAxisDirections.Horizontal) ? (xmax) : (ymax+yOffset);
                 }
             }
             else
             {
-                if (Direction == PlotAxisDirections.X)
+                if (Direction == PlotAxisDirections.Horizontal)
                 {
                     for (int i = 0; i < DataPoints.Count; i++)
                     {
@@ -637,7 +637,7 @@ namespace P1_Plot
                     break;
 
                 case LineTypes.Solid:
-                    if (this.PointType == PointTypes.NoPoint)
+                    if (this.PointType == PointTypes.None)
                     {
                         drawLine(g, DashStyle.Solid);
                     }
@@ -647,7 +647,7 @@ namespace P1_Plot
                     }
                     break;
                 case LineTypes.Dash:
-                    if (this.PointType == PointTypes.NoPoint)
+                    if (this.PointType == PointTypes.None)
                     {
                         drawLine(g, DashStyle.Dash);
                     }
@@ -657,7 +657,7 @@ namespace P1_Plot
                     }
                     break;
                 case LineTypes.Dot:
-                    if (this.PointType == PointTypes.NoPoint)
+                    if (this.PointType == PointTypes.None)
                     {
                         drawLine(g, DashStyle.Dot);
                     }
@@ -673,7 +673,7 @@ namespace P1_Plot
                     drawStairCaseLine(g, DashStyle.Solid);
                     break;
                 case LineTypes.None:
-                    if (this.PointType != PointTypes.NoPoint)
+                    if (this.PointType != PointTypes.None)
                     {
                         drawPoints(g);
                     }
