@@ -159,4 +159,273 @@ public class PlotTests : IDisposable
             mouse(lf, m, MouseButtons.Left, right - 12, 10);
         Assert.Equal(0, lf.Count);
     }
+
+    /// <summary>
+    /// A shown plot with trace 0 (y = x) and trace 1 (y = 10 - x) on x = 0..10, fully scaled.
+    /// </summary>
+    private PlotControl plot()
+    {
+        PlotControl pc = new PlotControl();
+        pc.Dock = DockStyle.Fill;
+        frm.Controls.Add(pc);
+        frm.Show();
+        double[] x = Enumerable.Range(0, 11).Select(i => (double)i).ToArray();
+        pc.Traces[pc.Traces.add(LineTypes.Solid, Color.Red, 1, "up", false)].loadPoints(x, x);
+        pc.Traces[pc.Traces.add(LineTypes.Solid, Color.Blue, 1, "down", false)].loadPoints(x, x.Select(v => 10 - v).ToArray());
+        pc.scaleXY(true, true);
+        pc.Refresh();
+        Application.DoEvents();
+        return pc;
+    }
+
+    private static Point pix(PlotControl pc, double x, double y)
+    {
+        return new Point(pc.AxisX.Active.Val2Pix(x), pc.AxisY.Active.Val2Pix(y));
+    }
+
+    [Fact]
+    public void PlotControlDragWheelKeysAndUndo()
+    {
+        PlotControl pc = plot();
+        PlotAxis ax = pc.AxisX.Active, ay = pc.AxisY.Active;
+        Assert.Equal(0, ax.MinValue);
+        Assert.Equal(10, ax.MaxValue);
+
+        Point c = pix(pc, 5, 5);
+        mouse(pc, "OnMouseDown", MouseButtons.Left, c.X, c.Y);
+        mouse(pc, "OnMouseMove", MouseButtons.Left, c.X + 40, c.Y);
+        mouse(pc, "OnMouseUp", MouseButtons.Left, c.X + 40, c.Y);
+        Assert.True(ax.MaxValue < 10 && ax.MinValue < 0);
+
+        pc.undoScaling();
+        Assert.Equal(0, ax.MinValue, 6);
+        Assert.Equal(10, ax.MaxValue, 6);
+
+        double ymin = ay.MinValue;
+        mouse(pc, "OnMouseWheel", MouseButtons.None, c.X, c.Y, 120);
+        Assert.True(ay.MinValue > ymin);
+
+        Assert.True(key(pc, Keys.A));
+        Assert.Equal(ymin, ay.MinValue, 6);
+        Assert.True(key(pc, Keys.O));
+        Assert.True(ax.MaxValue - ax.MinValue > 10);
+        Assert.True(key(pc, Keys.I));
+        Assert.Equal(10, ax.MaxValue - ax.MinValue, 6);
+        Assert.True(key(pc, Keys.Right));
+        Assert.True(ax.MinValue > 0);
+        Assert.True(key(pc, Keys.Shift | Keys.Right));
+        Assert.True(ax.MaxValue - ax.MinValue < 10);
+
+        pc.AxisY.add();
+        Assert.Equal("Y2", pc.AxisY.Active.Name);
+        Assert.True(key(pc, Keys.Y));
+        Assert.Equal("Y1", pc.AxisY.Active.Name);
+        Assert.True(key(pc, Keys.X));
+        Assert.Same(ax, pc.AxisX.Active);
+    }
+
+    [Fact]
+    public void CursorsStepPeaksAndLabelBox()
+    {
+        PlotControl pc = plot();
+        PlotCursorCollection cc = pc.Cursor12;
+
+        Assert.True(key(pc, Keys.C));
+        Assert.True(cc.Cursor1.isOn && !cc.Cursor2.isOn);
+        Assert.Equal(pc.Traces.First().ID, cc.Cursor1.TraceID);
+        Assert.True(key(pc, Keys.P));
+        Assert.Equal(10, cc.Cursor1.ValueY, 6);
+        Assert.True(key(pc, Keys.N));
+        Assert.Equal(0, cc.Cursor1.ValueY, 6);
+        Assert.True(key(pc, Keys.Up));
+        Assert.Equal(pc.Traces.Last().ID, cc.Cursor1.TraceID);
+
+        Assert.True(key(pc, Keys.C));
+        Assert.True(cc.Cursor2.isActive && !cc.Cursor1.isActive);
+        Assert.True(key(pc, Keys.Tab));
+        Assert.True(cc.Cursor1.isActive && !cc.Cursor2.isActive);
+        Assert.True(key(pc, Keys.D));
+
+        Rectangle box = cc.LabelBox;
+        mouse(pc, "OnMouseDown", MouseButtons.Left, box.X + 5, box.Y + 5);
+        mouse(pc, "OnMouseMove", MouseButtons.Left, box.X + 5, box.Y - 30);
+        mouse(pc, "OnMouseUp", MouseButtons.Left, box.X + 5, box.Y - 30);
+        Assert.Equal(box.Y - 35, cc.LabelBox.Y);
+
+        Assert.True(key(pc, Keys.C));
+        Assert.False(cc.areOn());
+    }
+
+    [Fact]
+    public void TraceClickHighlightAndRightClickMenu()
+    {
+        PlotControl pc = plot();
+        int clicked = -2;
+        pc.OnTraceClicked += (s, e) => clicked = e.TraceID;
+        Point p = pix(pc, 2, 8);
+        mouse(pc, "OnMouseDown", MouseButtons.Left, p.X, p.Y);
+        mouse(pc, "OnMouseUp", MouseButtons.Left, p.X, p.Y);
+        Assert.Equal(pc.Traces.Last().ID, clicked);
+
+        mouse(pc, "OnMouseUp", MouseButtons.Right, p.X, p.Y);
+        PlotTrace t = pc.Traces.Last();
+        Assert.True(t.HighLighted);
+        ContextMenuStrip menu = UI.Get<ContextMenuStrip>(pc, "contextMenuTrace");
+        ToolStripMenuItem width = (ToolStripMenuItem)menu.Items[1];
+        width.DropDownItems[2].PerformClick();
+        menu.Close();
+        Assert.Equal(3, t.LineWidth);
+        Assert.False(t.HighLighted);
+    }
+
+    [Fact]
+    public void ToolbarButtonsActOnFocusedPlotAndOpenDialogs()
+    {
+        PlotControl pc = plot();
+        PlotToolStrip ts = new PlotToolStrip();
+        frm.Controls.Add(ts);
+        pc.PlotToolBar = ts;
+        pc.AllowTraceDialog = true;
+        Assert.False(ts.Enabled);
+        ts.Enable(pc, pc.AllowTraceDialog);
+
+        ts.Items["ZoomIn"].PerformClick();
+        Assert.True(pc.AxisX.Active.MaxValue - pc.AxisX.Active.MinValue < 10);
+        ts.Items["Undo"].PerformClick();
+        Assert.Equal(10, pc.AxisX.Active.MaxValue - pc.AxisX.Active.MinValue, 6);
+        ts.Items["Cursors"].PerformClick();
+        Assert.True(pc.Cursor12.areOn());
+        ts.Items["Grid"].PerformClick();
+        Assert.False(pc.AxisX.Active.GridLinesVisible);
+
+        ts.Items["Help"].PerformClick();
+        Form help = Application.OpenForms.OfType<PlotHelpForm>().Single();
+        Assert.Contains("Ctrl + Drag", UI.AllText(help) + string.Join(" ", ((ListView)help.Controls[0]).Items.Cast<ListViewItem>().Select(i => i.Text)));
+        help.Close();
+
+        UI.Modal(() => { ts.Items["Traces"].PerformClick(); return 0; }, UI.Click("bnCancel"));
+        Assert.True(pc.Traces.All(t => t.Visible));
+    }
+
+    [Fact]
+    public void TracesDialogWritesEditsBackOnOkOnly()
+    {
+        PlotControl pc = plot();
+        pc.AllowTraceDialog = true;
+        Func<Form, bool> edit = f =>
+        {
+            ListView lv = (ListView)f.Controls.Find("lvTraces", true)[0];
+            ListViewItem item = lv.Items[1];
+            Assert.Equal(new[] { "down", "Solid", "1", "", "0.0" }, item.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(i => i.Text));
+            item.Checked = false;
+            item.SubItems[1].Text = "Dash";
+            item.SubItems[2].Text = "4";
+            item.SubItems[3].BackColor = Color.Green;
+            item.SubItems[4].Text = (2.5).ToString();
+            return true;
+        };
+        UI.Modal(() => key(pc, Keys.T), edit, UI.Click("bnCancel"));
+        PlotTrace t = pc.Traces.Last();
+        Assert.True(t.Visible);
+        Assert.Equal(LineTypes.Solid, t.LineType);
+
+        UI.Modal(() => key(pc, Keys.T), edit, UI.Click("bnOK"));
+        Assert.False(t.Visible);
+        Assert.Equal(LineTypes.Dash, t.LineType);
+        Assert.Equal(4, t.LineWidth);
+        Assert.Equal(Color.Green.ToArgb(), t.LineColor.ToArgb());
+        Assert.Equal(2.5, t.yOffset);
+        Assert.Equal(LineTypes.Solid, pc.Traces.First().LineType);
+    }
+
+    [Fact]
+    public void TraceIdsStayValidAfterRemovalAndDigitalTracesRestack()
+    {
+        PlotControl pc = new PlotControl();
+        int a = pc.Traces.add(LineTypes.Solid, Color.Red, 1, "a", true);
+        int b = pc.Traces.add(LineTypes.Solid, Color.Red, 1, "b", true);
+        int c = pc.Traces.add(LineTypes.Solid, Color.Red, 1, "c", true);
+        Assert.Equal(new[] { 0, 1.5, 3 }, pc.Traces.Select(t => t.yOffset));
+
+        pc.Traces.remove(b);
+        Assert.Null(pc.Traces[b]);
+        Assert.Equal("c", pc.Traces[c].TraceLabel);
+        Assert.Equal(1.5, pc.Traces[c].yOffset);
+        int d = pc.Traces.add(LineTypes.Solid, Color.Red, 1, "d", false);
+        Assert.NotEqual(b, d);
+        Assert.Equal(0, pc.Traces[d].yOffset);
+
+        Assert.Equal(c, pc.Traces.nxtTrace(a));
+        Assert.Equal(a, pc.Traces.nxtTrace(d));
+        Assert.Equal(d, pc.Traces.prvTrace(a));
+        Assert.Equal(a, pc.Traces.nxtTrace(-1));
+
+        pc.Traces.removeAll();
+        Assert.Equal(0, pc.Traces.Count);
+        Assert.Equal(-1, pc.Traces.nxtTrace(a));
+        Assert.True(pc.Traces.add(LineTypes.Solid, Color.Red, 1) > d);
+    }
+
+    [Fact]
+    public void NearestTraceWithinFewPixelsOnlyVisible()
+    {
+        PlotControl pc = plot();
+        PlotTrace up = pc.Traces.First(), down = pc.Traces.Last();
+        Point p = pix(pc, 2, 2);
+        Assert.Equal(up.ID, pc.Traces.getTraceWithMinDistanceTo(p.X + 2, p.Y));
+        Point q = pix(pc, 2, 8);
+        Assert.Equal(down.ID, pc.Traces.getTraceWithMinDistanceTo(q.X, q.Y + 2));
+        Point mid = pix(pc, 2, 5);
+        Assert.Equal(-1, pc.Traces.getTraceWithMinDistanceTo(mid.X, mid.Y));
+        up.Visible = false;
+        Assert.Equal(-1, pc.Traces.getTraceWithMinDistanceTo(p.X, p.Y));
+    }
+
+    [Fact]
+    public void UndoPopsRangesInReverseAndStopsWhenEmpty()
+    {
+        PlotControl pc = plot();
+        PlotAxis ax = pc.AxisX.Active;
+        pc.scaleX(1, 2);
+        pc.scaleX(3, 4);
+        pc.scaleX(6, 5);
+        Assert.Equal(5, ax.MinValue);
+        pc.undoScaling();
+        Assert.Equal(3, ax.MinValue);
+        pc.undoScaling();
+        Assert.Equal(1, ax.MinValue);
+        pc.undoScaling();
+        Assert.Equal(0, ax.MinValue);
+        pc.undoScaling();
+        Assert.Equal(0, ax.MinValue);
+        Assert.Equal(10, ax.MaxValue);
+
+        // The ring keeps the last ten ranges only.
+        for (int i = 1; i <= 12; i++) pc.scaleX(i, i + 1);
+        for (int i = 0; i < 12; i++) pc.undoScaling();
+        Assert.Equal(2, ax.MinValue);
+    }
+
+    [Fact]
+    public void TraceConfigurationRoundTripAddsNamedAxes()
+    {
+        PlotControl pc = new PlotControl();
+        PlotTrace t = pc.Traces[pc.Traces.add(LineTypes.Dot, Color.Orange, 2, "Bat:Voltage", false)];
+        t.PointType = PointTypes.Circle;
+        t.PointSize = 7;
+        t.TraceLabelVisible = false;
+        string config = t.getTraceConfiguration();
+        Assert.Equal("Bat:Voltage;Y1;Dot;2;Orange;Circle;7;Black;False", config);
+
+        PlotTrace copy = pc.Traces[pc.Traces.add(config.Replace(";Y1;", ";Y3;"), false)];
+        Assert.Equal(3, pc.AxisY.Count);
+        Assert.Equal(config.Replace(";Y1;", ";Y3;"), copy.getTraceConfiguration());
+
+        // A field that does not parse stops there; the fields before it stay applied.
+        PlotTrace partial = pc.Traces[pc.Traces.add("Part;Y2;Dash;x;Red", false)];
+        Assert.Equal("Y2", partial.AxisY.Name);
+        Assert.Equal(LineTypes.Dash, partial.LineType);
+        Assert.Equal(1, partial.LineWidth);
+        Assert.Equal(Color.Black.ToArgb(), partial.LineColor.ToArgb());
+    }
 }
