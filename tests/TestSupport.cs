@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
@@ -62,13 +63,13 @@ static class UI
     /// A step that clicks the named button of the form once it is enabled. The click is posted,
     /// so a modal loop it opens does not block the timer.
     /// </summary>
-    public static Func<Form, bool> Click(string button)
+    public static Func<Form, bool> Click(string button, string title = null)
     {
         return f =>
         {
-            Control[] c = f.Controls.Find(button, true);
-            if (c.Length == 0 || !c[0].Enabled || !c[0].Visible) return false;
-            f.BeginInvoke((Action)(() => ((Button)c[0]).PerformClick()));
+            Button b = (Button)f.Controls.Find(button, true).FirstOrDefault(c => c.Visible && c.Enabled);
+            if (b == null || (title != null && f.Text != title)) return false;
+            f.BeginInvoke((Action)(() => b.PerformClick()));
             return true;
         };
     }
@@ -83,7 +84,7 @@ static class UI
         return f =>
         {
             if (!f.GetType().Name.Contains("MessageBox")) return false;
-            seen = AllText(f);
+            seen = f.Text;
             f.DialogResult = result;
             return true;
         };
@@ -126,5 +127,65 @@ static class Logs
         for (int i = 0; i < count; i++)
             rows[i] = start.AddHours(i).ToString("dd.MM.yyyy HH:mm") + ",50,0,-100,25,20,10,0,20," + fuel(i).ToString(System.Globalization.CultureInfo.InvariantCulture) + "," + genState(i) + ",1,12," + (i % 2) + "," + (i % 3 == 0 ? 4 : 0);
         return rows;
+    }
+}
+
+/// <summary>
+/// The update server of stubs/ftpserver.py on a free loopback port, serving a folder with an
+/// update info file, notes, licence and one installer.
+/// </summary>
+public class FtpServer : IDisposable
+{
+    public readonly string Address;
+    public readonly string Folder;
+    public readonly byte[] Installer = { 1, 2, 3, 4, 5 };
+    private Process server;
+
+    public FtpServer()
+    {
+        Folder = Path.Combine(Path.GetTempPath(), "ftp" + Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(Folder);
+        File.WriteAllText(Path.Combine(Folder, "updates.xml"),
+            "<updates>" +
+            "<version version=\"1.2.0.0\" file=\"Setup.exe\" notes=\"notes.txt\" license=\"license.txt\">New plot toolbar</version>" +
+            "<version version=\"0.9.0.0\" file=\"Old.exe\" notes=\"notes.txt\" license=\"license.txt\">Old</version>" +
+            "<version version=\"1.3.0.0\" file=\"Missing.exe\" notes=\"notes.txt\" license=\"license.txt\">Not uploaded</version>" +
+            "</updates>");
+        File.WriteAllText(Path.Combine(Folder, "notes.txt"), "Release notes");
+        File.WriteAllText(Path.Combine(Folder, "license.txt"), "License terms");
+        File.WriteAllBytes(Path.Combine(Folder, "Setup.exe"), Installer);
+
+        int port = FreePort();
+        string script = Path.Combine(Root(), "stubs", "ftpserver.py");
+        server = Process.Start(new ProcessStartInfo("/usr/bin/python3", "\"" + script + "\" \"" + Folder + "\" " + port) { UseShellExecute = false });
+        Address = "127.0.0.1:" + port;
+        Stopwatch sw = Stopwatch.StartNew();
+        while (true)
+        {
+            try { new System.Net.Sockets.TcpClient("127.0.0.1", port).Close(); break; }
+            catch { if (sw.ElapsedMilliseconds > 10000) throw; Thread.Sleep(100); }
+        }
+    }
+
+    public static int FreePort()
+    {
+        System.Net.Sockets.TcpListener l = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+        l.Start();
+        int port = ((System.Net.IPEndPoint)l.LocalEndpoint).Port;
+        l.Stop();
+        return port;
+    }
+
+    private static string Root()
+    {
+        string d = AppDomain.CurrentDomain.BaseDirectory;
+        while (!File.Exists(Path.Combine(d, "stubs", "ftpserver.py"))) d = Path.GetDirectoryName(d.TrimEnd('/'));
+        return d;
+    }
+
+    public void Dispose()
+    {
+        server.Kill();
+        server.WaitForExit();
     }
 }
