@@ -157,7 +157,8 @@ public class FtpServer : IDisposable
 
         int port = FreePort();
         string script = Path.Combine(Root(), "stubs", "ftpserver.py");
-        server = Process.Start(new ProcessStartInfo("/usr/bin/python3", "\"" + script + "\" \"" + Folder + "\" " + port) { UseShellExecute = false });
+        server = Process.Start(new ProcessStartInfo("/usr/bin/python3", "\"" + script + "\" \"" + Folder + "\" " + port) { UseShellExecute = false, RedirectStandardError = true });
+        server.BeginErrorReadLine();
         Address = "127.0.0.1:" + port;
         Stopwatch sw = Stopwatch.StartNew();
         while (true)
