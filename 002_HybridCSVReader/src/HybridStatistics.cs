@@ -762,7 +762,7 @@ namespace HybridCSVReader
                 BatAhPos = 0.0;
                 BatAhNeg = 0.0;
                 BatRelativeLife = 0.0;
-                BatAvgTemp = 0.0;
+                BatAvgTemp = e.values[9];
 
                 dListY.Clear();
                 // Seeds the turning-point list with the starting Ah level.
