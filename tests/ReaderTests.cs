@@ -154,6 +154,7 @@ public class ReaderTests : IClassFixture<FtpServer>, IDisposable
         frm.Close();
 
         start();
+        Assert.True(get<ToolStripSeparator>("fileHistorySeparator").Available);
         Assert.Equal(Path.GetFileName(b), history(1).Text);
         Assert.Equal(Path.GetFileName(a), history(2).Text);
         File.Delete(a);
