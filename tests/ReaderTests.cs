@@ -206,19 +206,7 @@ public class ReaderTests : IClassFixture<FtpServer>, IDisposable
         ab.Save("Setup.exe");
     }
 
-    private static readonly Func<Form, bool>[] Wizard =
-    {
-        UI.Click("bnNext", "Updater - Select Version"),
-        UI.Click("bnNext", "Updater - Release Notes"),
-        f =>
-        {
-            CheckBox accept = (CheckBox)f.Controls.Find("cbAccept", true)[0];
-            if (f.Text != "Updater - Software License" || !accept.Enabled) return false;
-            accept.Checked = true;
-            return true;
-        },
-        UI.Click("bnNext", "Updater - Software License")
-    };
+    private static readonly Func<Form, bool>[] Wizard = UpdaterTests.ToLicense.Concat(new[] { UI.Click("bnNext", "Updater - Software License") }).ToArray();
 
     [Fact]
     public void UpdateCheckAtStartAndFromMenuRunsInstallerOnOk()

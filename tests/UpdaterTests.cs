@@ -48,7 +48,7 @@ public class UpdaterTests : IClassFixture<FtpServer>
         Assert.Equal(Tuple.Create(false, false), checkSilently(updater("1.0.0.0", "127.0.0.1:" + FtpServer.FreePort())));
     }
 
-    private static readonly Func<Form, bool>[] ToLicense =
+    internal static readonly Func<Form, bool>[] ToLicense =
     {
         UI.Click("bnNext", "Updater - Select Version"),
         UI.Click("bnNext", "Updater - Release Notes"),
