@@ -225,6 +225,10 @@ public class ReaderTests : IClassFixture<FtpServer>, IDisposable
         Assert.Equal("Software update", question());
         Assert.True(frm.Visible);
 
+        // From the menu: Cancel on the first page leaves the program open.
+        UI.Modal(() => { get<ToolStripMenuItem>("checkForUpdatesToolStripMenuItem").PerformClick(); return 0; }, UI.Click("bnCancel", "Updater - Select Version"));
+        Assert.True(frm.Visible);
+
         // From the menu: on OK the installer runs and the program closes.
         UI.Modal(() => { get<ToolStripMenuItem>("checkForUpdatesToolStripMenuItem").PerformClick(); return 0; }, Wizard);
         Assert.True(frm.IsDisposed || !frm.Visible);

@@ -149,7 +149,7 @@ namespace HybridCSVReader
         private void showUpdater(Updater updater)
         {
             DialogResult result = updater.ShowDialog();
-            string InstallerFile = updater.InstallerFile;
+            string InstallerFile = result == DialogResult.OK ? updater.InstallerFile : null;
             updater.Dispose();
             if (result != DialogResult.OK)
                 return;
