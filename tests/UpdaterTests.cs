@@ -86,10 +86,11 @@ public class UpdaterTests : IClassFixture<FtpServer>
     }
 
     [Fact]
-    public void MissingInstallerShowsConnectionErrorAndNeverReturnsOk()
+    public void MissingInstallerShowsConnectionErrorAndRetryDownloadsItOnceUploaded()
     {
         Updater u = updater();
-        Func<string> error;
+        string upload = Path.Combine(ftp.Folder, "Missing.exe");
+        Func<string> error, retryError;
         Func<Form, bool> pick = f =>
         {
             ListBox versions = (ListBox)f.Controls.Find("lbVersions", true)[0];
@@ -102,10 +103,17 @@ public class UpdaterTests : IClassFixture<FtpServer>
         {
             UI.Click("bnNext", "Updater - Software License"),
             UI.Answer(DialogResult.OK, out error),
+            f => { File.WriteAllBytes(upload, ftp.Installer); return true; },
+            UI.Click("bnNext", "Updater - Download Installer"),
+            // Only reached when the retry fails too.
+            UI.Answer(DialogResult.OK, out retryError),
             UI.Click("bnCancel", "Updater - Download Installer")
         }).ToArray());
-        Assert.Equal(DialogResult.Cancel, r);
+        File.Delete(upload);
         Assert.Equal("Connection Error", error());
+        Assert.Null(retryError());
+        Assert.Equal(DialogResult.OK, r);
+        Assert.Equal(ftp.Installer, File.ReadAllBytes(u.InstallerFile));
     }
 
     private static frmUpdater infoForm(string xml)

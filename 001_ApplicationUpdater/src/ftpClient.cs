@@ -59,6 +59,7 @@ namespace ApplicationUpdater
                 Directory.CreateDirectory(filePath);
             }
 
+            FileStream outputStream = null;
             try
             {
                 ftpEA.FileName = fileName;
@@ -73,7 +74,7 @@ namespace ApplicationUpdater
                 }
 
                 FtpWebRequest reqFTP;
-                FileStream outputStream = new FileStream(outputPath, FileMode.Create);
+                outputStream = new FileStream(outputPath, FileMode.Create);
 
                 reqFTP = (FtpWebRequest)FtpWebRequest.Create(new Uri("ftp://" + ftpServerIP + "/" + fileName));
                 reqFTP.Method = WebRequestMethods.Ftp.GetFileSize;
@@ -118,6 +119,7 @@ namespace ApplicationUpdater
             }
             catch (Exception e)
             {
+                if (outputStream != null) { outputStream.Close(); }
                 ftpEA.FileName = "-";
                 ftpEA.BytesToRead = -1;
                 ftpEA.BytesRead = 0;
