@@ -125,6 +125,9 @@ public class ReaderTests : IClassFixture<FtpServer>, IDisposable
         statistics(TwoDays());
         ComboBox figure = get<ComboBox>("cbFigure"), interval = get<ComboBox>("cbInterval");
         PlotControl pc = get<PlotControl>("pcStatistic");
+        // Fitted while the Statistics tab was hidden: finite ranges around the series.
+        PlotAxis ax = pc.AxisX.Active, ay = pc.AxisY.Active;
+        Assert.All(pc.Traces.First().DataPoints, p => Assert.True(ax.MinValue <= p.X && p.X <= ax.MaxValue && ay.MinValue <= p.Y && p.Y <= ay.MaxValue));
         Assert.Equal(8, figure.Items.Count);
         Assert.Equal(3, interval.Items.Count);
         for (int f = 0; f < 8; f++)

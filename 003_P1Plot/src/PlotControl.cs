@@ -806,6 +806,9 @@ namespace P1_Plot
     //---------------------------------------------------------------------
     //### scaleXY ###
     public void scaleXY(bool X, bool Y) {
+      // The grid unit of the fit depends on the chart area, which a plot that has not been
+      // painted yet (for example on a hidden tab page) has not computed.
+      updateChartArea();
       // When both flags are false nothing is rescaled.
       if (X && Y) { AxisY.Active.scale(true); AxisX.Active.scale(true); } 
       else if (X && !Y) AxisX.Active.scale(false);
