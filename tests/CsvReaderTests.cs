@@ -107,5 +107,12 @@ public class CsvReaderTests
         Assert.True(capped.getTrace(out x, out y, "Bat:Voltage"));
         Assert.Equal(new double[] { 0, 1, 2 }, x);
         Assert.Equal("[s]", capped.getXaxisUnit());
+
+        // A log without data rows has a time range of 0 to 0.
+        File.WriteAllText(f, "Rows: 0\nDate: 01.01.2024 00:00\nTime:s,Bat:Voltage\n");
+        double min, max;
+        new CSV_Reader(f).getXaxisMinMax(out min, out max);
+        Assert.Equal(0, min);
+        Assert.Equal(0, max);
     }
 }

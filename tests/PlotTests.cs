@@ -53,9 +53,10 @@ public class PlotTests : IDisposable
         o.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance, null, args.Select(a => a.GetType()).ToArray(), null).Invoke(o, args);
     }
 
-    private static bool key(PlotControl pc, Keys k)
+    internal static bool key(PlotControl pc, Keys k)
     {
-        Message m = new Message();
+        // A key press reaches the plot as WM_KEYDOWN on its window.
+        Message m = Message.Create(pc.Handle, 0x100, IntPtr.Zero, IntPtr.Zero);
         MethodInfo cmd = typeof(PlotControl).GetMethod("ProcessCmdKey", BindingFlags.NonPublic | BindingFlags.Instance);
         object[] args = { m, k };
         if ((bool)cmd.Invoke(pc, args)) return true;
@@ -158,6 +159,10 @@ public class PlotTests : IDisposable
         foreach (string m in new[] { "OnMouseMove", "OnMouseDown", "OnMouseUp" })
             mouse(lf, m, MouseButtons.Left, right - 12, 10);
         Assert.Equal(0, lf.Count);
+        // A second click on the same spot finds no row there.
+        mouse(lf, "OnMouseDown", MouseButtons.Left, right - 12, 10);
+        mouse(lf, "OnMouseUp", MouseButtons.Left, right - 12, 10);
+        Assert.Equal(0, lf.Count);
     }
 
     /// <summary>
@@ -233,6 +238,14 @@ public class PlotTests : IDisposable
         Assert.True(key(pc, Keys.C));
         Assert.True(cc.Cursor1.isOn && !cc.Cursor2.isOn);
         Assert.Equal(pc.Traces.First().ID, cc.Cursor1.TraceID);
+        // The cursor line, which crosses the whole chart, is drawn in the cursor's colour.
+        cc.Cursor1.CursorColor = Color.Lime;
+        using (Bitmap bmp = new Bitmap(pc.Width, pc.Height))
+        {
+            pc.DrawToBitmap(bmp, pc.ClientRectangle);
+            int y = pix(pc, 5, 5).Y;
+            Assert.Contains(Enumerable.Range(0, bmp.Width), x => bmp.GetPixel(x, y).ToArgb() == Color.Lime.ToArgb());
+        }
         Assert.True(key(pc, Keys.P));
         Assert.Equal(10, cc.Cursor1.ValueY, 6);
         Assert.True(key(pc, Keys.N));
@@ -336,6 +349,42 @@ public class PlotTests : IDisposable
         Assert.Equal(Color.Green.ToArgb(), t.LineColor.ToArgb());
         Assert.Equal(2.5, t.yOffset);
         Assert.Equal(LineTypes.Solid, pc.Traces.First().LineType);
+    }
+
+    [Fact]
+    public void TracesDialogEditorsKeepUnknownTypesAndFollowTheScrolledCell()
+    {
+        PlotControl pc = plot();
+        pc.AllowTraceDialog = true;
+        UI.Modal(() => key(pc, Keys.T), f =>
+        {
+            ListViewXP lv = (ListViewXP)f.Controls.Find("lvTraces", true)[0];
+            ListViewItem item = lv.Items[0];
+            Action<int> click = x =>
+            {
+                mouse(lv, "OnMouseDown", MouseButtons.Left, x, item.Bounds.Y + 5);
+                invoke(lv, "OnClick", EventArgs.Empty);
+            };
+
+            // A line type typed into the box that names no type leaves the cell as it was.
+            click(item.SubItems[1].Bounds.X + 5);
+            ComboBox types = UI.Get<ComboBox>(lv, "cBox");
+            types.SelectedIndex = -1;
+            types.Text = "Wavy";
+            invoke(types, "OnLostFocus", EventArgs.Empty);
+            Assert.Equal("Solid", item.SubItems[1].Text);
+
+            // Scrolled right by the first column, a click on the width cell opens the width box
+            // over that cell.
+            f.Width = 250;
+            Application.DoEvents();
+            ScrollBar bar = (ScrollBar)typeof(ListView).GetField("h_scroll", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(lv);
+            bar.Value = lv.Columns[0].Width;
+            Application.DoEvents();
+            click(lv.Columns[1].Width + 5);
+            Assert.Equal(item.SubItems[2].Bounds.Location, UI.Get<NumericUpDown>(lv, "nBox").Location);
+            return UI.Click("bnCancel")(f);
+        });
     }
 
     [Fact]

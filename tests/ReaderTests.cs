@@ -92,8 +92,20 @@ public class ReaderTests : IClassFixture<FtpServer>, IDisposable
         Assert.Equal(8, ((TreeView)plot.Controls.Find("tvComponents", true)[0]).Nodes[0].Nodes.Count);
 
         plot.setAllDisplayedSignals("Load:Current|HCC:Run");
-        Assert.Equal(1, ((PlotControl)plot.Controls.Find("pcAnalog", true)[0]).Traces.Count);
+        PlotControl analog = (PlotControl)plot.Controls.Find("pcAnalog", true)[0];
+        Assert.Equal(1, analog.Traces.Count);
         Assert.Equal(1, ((PlotControl)plot.Controls.Find("pcDigital", true)[0]).Traces.Count);
+
+        // With a plot focused the menu shortcuts still work: Ctrl+O asks for a log.
+        bool asked = false;
+        UI.Modal(() => PlotTests.key(analog, Keys.Control | Keys.O), f =>
+        {
+            if (f.Text != "Open Log") return false;
+            asked = true;
+            f.DialogResult = DialogResult.Cancel;
+            return true;
+        });
+        Assert.True(asked);
     }
 
     /// <summary>

@@ -221,6 +221,8 @@ namespace P1_Plot {
                         e.Graphics.DrawImage(this.ImageButton2, r.Width-40, r.Y + 2);
                 }
             }
+            sf.Dispose();
+            base.OnPaint(e);
         }
 
         /// <summary>
@@ -237,6 +239,7 @@ namespace P1_Plot {
                 this.StateButton2 = r.Contains(e.Location) ? ButtonState.Clicked : ButtonState.Idle;
                 this.Refresh();
             }
+            base.OnMouseDown(e);
         }
 
         protected override void OnMouseMove(MouseEventArgs e) {
@@ -259,7 +262,13 @@ namespace P1_Plot {
                     break;
                 }
             }
+            // Off the rows no button is hovered, so the default cursor comes back.
+            if (this.HoverItemIndex == -1) {
+                this.StateButton1 = this.StateButton2 = ButtonState.Idle;
+                this.Cursor = Cursors.Default;
+            }
             this.Refresh();
+            base.OnMouseMove(e);
         }
 
         /// <summary>
@@ -275,10 +284,14 @@ namespace P1_Plot {
                         this.Button1_Clicked(this, new ListFavoritesEventArgs(this.Items[this.HoverItemIndex]));
                     } else {
                         this.Items.RemoveAt(this.HoverItemIndex);
+                        this.updateScrollBar();
                     }
                     // The pointer is still over the button after release, so it returns to Hover
                     // rather than Idle.
                     this.StateButton1 = ButtonState.Hover;
+                    // A removed last row leaves no row under the pointer.
+                    if (this.HoverItemIndex >= this.Items.Count)
+                        this.HoverItemIndex = -1;
                 }
                 r = this.getItemRectangle(this.HoverItemIndex);
                 r = new Rectangle(r.Width - 40, r.Y + 2, 16, 16);
@@ -290,6 +303,7 @@ namespace P1_Plot {
                 }
                 this.Refresh();
             }
+            base.OnMouseUp(e);
         }
 
         /// <summary>

@@ -175,8 +175,9 @@ namespace P1_Plot
 
 		private void cBox_OnLostFocus(object sender, EventArgs e)
 		{
-			// Assumes an item is selected; SelectedIndex of -1 would fail the indexer.
-			selectedItem.SubItems[selectedSubItem].Text = cBox.Items[cBox.SelectedIndex].ToString();
+			// Typed text that matches no item leaves SelectedIndex at -1 and the cell unchanged.
+			if (cBox.SelectedIndex > -1)
+				selectedItem.SubItems[selectedSubItem].Text = cBox.Items[cBox.SelectedIndex].ToString();
 			cBox.Hide();
 		}
 
@@ -206,7 +207,8 @@ namespace P1_Plot
 			// Records the row and column under the press; OnClick then opens the editor for this
 			// cell.
 			selectedItem = GetItemAt(e.X, e.Y);
-			int leftRange = 0, rightRange = 0;
+			// The columns start at the row's left edge, which moves left as the list scrolls.
+			int leftRange = (selectedItem == null) ? 0 : selectedItem.Bounds.Left, rightRange = leftRange;
 
 			for (int i = 0; i < Columns.Count; i++)
 			{
@@ -221,6 +223,7 @@ namespace P1_Plot
 				}
 				leftRange = rightRange;
 			}
+			base.OnMouseDown(e);
 		}
 
 		protected override void OnClick(EventArgs e)

@@ -455,6 +455,9 @@ namespace P1_Plot
             }
             plPen.Dispose();
             plGrid.Dispose();
+            plFont.Dispose();
+            plBrush.Dispose();
+            plSF.Dispose();
         }
 
         /// <summary>

@@ -256,6 +256,9 @@ namespace P1_Plot
             }
             blackPen.Dispose();
             grayBrush.Dispose();
+            f.Dispose();
+            blackBrush.Dispose();
+            stringFormat.Dispose();
         }
 
         protected override void drawAxisLine(Graphics g, int offset)
@@ -301,6 +304,7 @@ namespace P1_Plot
             }
             blackPen.Dispose();
             blackBrush.Dispose();
+            f.Dispose();
 
         }
 

@@ -302,6 +302,7 @@ namespace P1_Plot
     /// ChartArea depends on Width and Height and is recomputed during paint.
     /// </summary>
     protected override void OnResize(EventArgs e) {
+      base.OnResize(e);
       Refresh();
     }
 
@@ -615,7 +616,8 @@ namespace P1_Plot
           break;
 
       }
-      return handled;
+      // A key the plot leaves goes on to the form, so its menu shortcuts still work.
+      return handled || base.ProcessCmdKey(ref msg, keyData);
     }
 
     protected override void OnKeyDown(KeyEventArgs e) {
@@ -666,6 +668,7 @@ namespace P1_Plot
           if (pform.ShowDialog() == DialogResult.OK) {
             e.Handled = true;
           }
+          pform.Dispose();
           break;
         case Keys.X:
           AxisX.activateNext();
@@ -728,6 +731,7 @@ namespace P1_Plot
 
         g.FillRectangle(pgb, ChartArea);
         pgb.Dispose();
+        gp.Dispose();
 
         Pen p = new Pen(ChartFrameColor);
 
@@ -883,6 +887,8 @@ namespace P1_Plot
       canvas.CopyFromScreen(locScreenOrigin.X, locScreenOrigin.Y,
          0, 0, sizeImage,
          CopyPixelOperation.SourceCopy);
+      canvas.Dispose();
+      // The bitmap is not disposed: a clipboard may read it later, when a program pastes it.
       Clipboard.SetImage(myBitmap);
     }
 #endregion
@@ -935,9 +941,9 @@ namespace P1_Plot
      
       colorDialog.Color = Traces[TID].LineColor;
 
-      if (colorDialog.ShowDialog() == DialogResult.Cancel) return;
-
-      Traces[TID].LineColor = colorDialog.Color;
+      // Cancel keeps the colour but, like a choice, ends the highlight.
+      if (colorDialog.ShowDialog() != DialogResult.Cancel)
+        Traces[TID].LineColor = colorDialog.Color;
       Traces[TID].HighLighted = false;
       Refresh();
     }

@@ -362,7 +362,7 @@ namespace P1_Plot
             if (!isOn)
                 return;
 
-            Pen p = new Pen(Color.Red);
+            Pen p = new Pen(CursorColor);
 
             updateCoordinates();
             if (isActive)
@@ -372,6 +372,7 @@ namespace P1_Plot
 
             g.DrawLine(p, ScreenX, PC.ChartArea.Bottom, ScreenX, PC.ChartArea.Top);
             g.DrawLine(p, PC.ChartArea.Left, ScreenY, PC.ChartArea.Right, ScreenY);
+            p.Dispose();
         }
 
         private class Scalar

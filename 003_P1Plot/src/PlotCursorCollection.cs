@@ -296,6 +296,7 @@ namespace P1_Plot
 
             g.DrawString("X1 = " + Cursor1.LabelX, ftmp, fontbrush, lr, format);
             g.DrawString("Y1 = " + Cursor1.LabelY, ftmp, fontbrush, tr, format);
+            ftmp.Dispose();
 
             lr.Y += 15;
             tr.Y += 15;
@@ -307,6 +308,7 @@ namespace P1_Plot
 
             g.DrawString("X2 = " + Cursor2.LabelX, ftmp, fontbrush, lr, format);
             g.DrawString("Y2 = " + Cursor2.LabelY, ftmp, fontbrush, tr, format);
+            ftmp.Dispose();
 
             lr.Y += 15;
             tr.Y += 15;

@@ -313,9 +313,9 @@ namespace P1_Plot
             // A new dialog is built on every click and given the linked plot.
             PlotTracesForm frmPS= new PlotTracesForm(PC);
 
-            // ShowDialog is modal, so the refresh below runs only after the dialog has closed. The
-            // form is not disposed here.
+            // ShowDialog is modal, so the refresh below runs only after the dialog has closed.
             frmPS.ShowDialog();
+            frmPS.Dispose();
        
             // Redraws the plot so that changes made in the dialog appear.
             PC.Refresh();

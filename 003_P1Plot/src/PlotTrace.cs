@@ -560,12 +560,15 @@ namespace P1_Plot
         /// <param name="Y">Y value of the added point</param>
         public void addPointAndPushLeft(double X, double Y)
         {
-            // The shift is measured before adding the point. The axis always moves by dX, so an X
-            // inside the range, where dX < 0, moves the window left.
+            // The shift is measured before adding the point. The axis moves by dX only when X lies
+            // past the maximum; an X inside the range leaves the window where it is.
             double dX = X - AxisX.MaxValue;
             addPoint(X, Y);
-            AxisX.MinValue += dX;
-            AxisX.MaxValue += dX;
+            if (dX > 0)
+            {
+                AxisX.MinValue += dX;
+                AxisX.MaxValue += dX;
+            }
         }
 
         /// <summary>
@@ -965,6 +968,7 @@ namespace P1_Plot
                     TriUpPath.AddPolygon(new Point[3] { new Point(x - halfWidthX, y + halfWidthY), 
                                            new Point(x + halfWidthX, y + halfWidthY), new Point(x, y - halfWidthY) });
                     g.FillPath(b, TriUpPath);
+                    TriUpPath.Dispose();
                     break;
 
                 case PointTypes.TriangleDown:
@@ -972,6 +976,7 @@ namespace P1_Plot
                     TriDownPath.AddPolygon(new Point[3] { new Point(x - halfWidthX, y - halfWidthY), 
                                            new Point(x + halfWidthX, y - halfWidthY), new Point(x, y + halfWidthY) });
                     g.FillPath(b, TriDownPath);
+                    TriDownPath.Dispose();
                     break;
 
                 case PointTypes.Rombus:
@@ -979,6 +984,7 @@ namespace P1_Plot
                     RomPath.AddPolygon(new Point[4] { new Point(x - halfWidthX, y), new Point(x, y + halfWidthY), 
                                            new Point(x + halfWidthX, y), new Point(x, y - halfWidthY) });
                     g.FillPath(b, RomPath);
+                    RomPath.Dispose();
                     break;
             }
         }

@@ -279,6 +279,12 @@ namespace P1_Plot.csvReader
                 // The fourth line is the first data row; the loop then leaves line at the last
                 // row, which gives max.
                 line = file.ReadLine();
+                // Without data rows both are 0, as for a field that parseX cannot read.
+                if (line == null)
+                {
+                    min = max = 0;
+                    return;
+                }
                 
                 s = line.Split(Separator);
                 min = parseX(s[tItem.col], tItem.Signal);
