@@ -60,6 +60,8 @@ namespace ApplicationUpdater
             }
 
             FileStream outputStream = null;
+            FtpWebResponse response = null;
+            Stream ftpStream = null;
             try
             {
                 ftpEA.FileName = fileName;
@@ -80,7 +82,7 @@ namespace ApplicationUpdater
                 reqFTP.Method = WebRequestMethods.Ftp.GetFileSize;
                 reqFTP.UseBinary = true;
                 reqFTP.Credentials = new NetworkCredential(ftpUserID, ftpPassword);
-                FtpWebResponse response = (FtpWebResponse)reqFTP.GetResponse();
+                response = (FtpWebResponse)reqFTP.GetResponse();
 
                 ftpEA.BytesToRead = response.ContentLength;
                 if(DownloadProgress != null) { DownloadProgress(this, ftpEA); }
@@ -92,7 +94,7 @@ namespace ApplicationUpdater
                 reqFTP.Credentials = new NetworkCredential(ftpUserID, ftpPassword);
                 response = (FtpWebResponse)reqFTP.GetResponse();
 
-                Stream ftpStream = response.GetResponseStream();
+                ftpStream = response.GetResponseStream();
                 
                 int bufferSize = 2048;
                 int readCount;
@@ -119,6 +121,8 @@ namespace ApplicationUpdater
             }
             catch (Exception e)
             {
+                if (ftpStream != null) { ftpStream.Close(); }
+                if (response != null) { response.Close(); }
                 if (outputStream != null) { outputStream.Close(); }
                 ftpEA.FileName = "-";
                 ftpEA.BytesToRead = -1;
@@ -134,6 +138,8 @@ namespace ApplicationUpdater
         {
             list = null;
             StringBuilder result = new StringBuilder();
+            WebResponse response = null;
+            StreamReader reader = null;
 
             try
             {
@@ -142,8 +148,8 @@ namespace ApplicationUpdater
                 reqFTP.UseBinary = true;
                 reqFTP.Credentials = new NetworkCredential(ftpUserID, ftpPassword);
                 reqFTP.Method = WebRequestMethods.Ftp.ListDirectory;
-                WebResponse response = reqFTP.GetResponse();
-                StreamReader reader = new StreamReader(response.GetResponseStream());
+                response = reqFTP.GetResponse();
+                reader = new StreamReader(response.GetResponseStream());
 
                 string line = reader.ReadLine();
                 while (line != null)
@@ -153,14 +159,18 @@ namespace ApplicationUpdater
                     line = reader.ReadLine();
                 }
 
-                result.Remove(result.ToString().LastIndexOf('\n'), 1);
+                // An empty listing has no line end to remove and gives an empty list.
+                if (result.Length > 0)
+                    result.Remove(result.ToString().LastIndexOf('\n'), 1);
                 reader.Close();
                 response.Close();
-                list = result.ToString().Split('\n');
+                list = (result.Length > 0) ? result.ToString().Split('\n') : new string[0];
                 return true;
             }
             catch (Exception e)
             {
+                if (reader != null) { reader.Close(); }
+                if (response != null) { response.Close(); }
                 _lastError = e.Message;
                 return false;
             }

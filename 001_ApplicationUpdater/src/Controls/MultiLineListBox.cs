@@ -40,19 +40,19 @@ namespace ApplicationUpdater.Controls
                 // Non-Selected item
                 if ((e.State & DrawItemState.Selected) == 0)
                 {
-                    e.Graphics.FillRectangle(new SolidBrush(SystemColors.Window), e.Bounds);
+                    e.Graphics.FillRectangle(SystemBrushes.Window, e.Bounds);
                     rc = e.Bounds;
                     rc.Inflate(0, -3);
-                    e.Graphics.DrawString(s, this.Font, new SolidBrush(SystemColors.WindowText), rc);
-                    e.Graphics.DrawRectangle(new Pen(SystemColors.Highlight), e.Bounds);
+                    e.Graphics.DrawString(s, this.Font, SystemBrushes.WindowText, rc);
+                    e.Graphics.DrawRectangle(SystemPens.Highlight, e.Bounds);
                     return;
                 }
 
                 // Selected item
-                e.Graphics.FillRectangle(new SolidBrush(SystemColors.Highlight), e.Bounds);
+                e.Graphics.FillRectangle(SystemBrushes.Highlight, e.Bounds);
                 rc = e.Bounds;
                 rc.Inflate(0, -3);
-                e.Graphics.DrawString(s, this.Font, new SolidBrush(SystemColors.HighlightText), rc);
+                e.Graphics.DrawString(s, this.Font, SystemBrushes.HighlightText, rc);
                 return;
             }
         }
