@@ -12,12 +12,18 @@ namespace HybridCSVReader
     {
         private const string APPNAME = "HybridCSVReader";
         private static ToolStripItem[] FileHistoryMenuItems;
+        private static RegistryKey AppRegistryKey_;
 
         private static RegistryKey AppRegistryKey
         {
-            // Each access opens or creates Software\RenviLin\HybridCSVReader under the current
-            // user, so the key always exists before reading or writing.
-            get { return Registry.CurrentUser.CreateSubKey("Software").CreateSubKey("RenviLin").CreateSubKey(APPNAME); }
+            // The first access opens or creates Software\RenviLin\HybridCSVReader under the current
+            // user, so the key exists before reading or writing; later accesses reuse it.
+            get
+            {
+                if (AppRegistryKey_ == null)
+                    AppRegistryKey_ = Registry.CurrentUser.CreateSubKey("Software").CreateSubKey("RenviLin").CreateSubKey(APPNAME);
+                return AppRegistryKey_;
+            }
         }
 
         // Get path for this application

@@ -554,9 +554,16 @@ namespace HybridCSVReader
             /// Number crunching
             csvPlot.Reader.csvProcessData += new EventHandler<CSV_Reader.csvProcessDataEvntArgs>(csvReader_csvProcessData);
             // processData is expected to raise csvProcessData synchronously for every row. The
-            // handler is removed afterwards so that later runs do not process rows twice.
-            csvPlot.Reader.processData(csvFiles);
-            csvPlot.Reader.csvProcessData -= new EventHandler<CSV_Reader.csvProcessDataEvntArgs>(csvReader_csvProcessData);
+            // handler is removed afterwards, also when the read fails, so that later runs do not
+            // process rows twice.
+            try
+            {
+                csvPlot.Reader.processData(csvFiles);
+            }
+            finally
+            {
+                csvPlot.Reader.csvProcessData -= new EventHandler<CSV_Reader.csvProcessDataEvntArgs>(csvReader_csvProcessData);
+            }
 
             ////////////////
             /// Statistics
@@ -595,6 +602,15 @@ namespace HybridCSVReader
             listView.Items.Clear();
             listView.Groups.Clear();
 
+            // A failed run lists its error in place of the figures; the shares then read NaN.
+            if (e.Error != null)
+            {
+                RenewableEnergy_rel = GenOpHours_rel = float.NaN;
+                listView.Items.Add(e.Error.Message);
+                if (calcOverallStatsCompleted != null)
+                    calcOverallStatsCompleted(this, EventArgs.Empty);
+                return;
+            }
 
             listView.Groups.Add("Time", "Log Time");
 
@@ -919,13 +935,28 @@ namespace HybridCSVReader
             oldValues = new double[StatFigElements[(int)StatisticFigure].Variables.Length];
 
             csvPlot.Reader.csvProcessData += new EventHandler<CSV_Reader.csvProcessDataEvntArgs>(csvReader_csvProcessIntervalData);
-            csvPlot.Reader.processData(StatFigElements[(int)StatisticFigure].Variables);
-            csvPlot.Reader.csvProcessData -= new EventHandler<CSV_Reader.csvProcessDataEvntArgs>(csvReader_csvProcessIntervalData);
+            try
+            {
+                csvPlot.Reader.processData(StatFigElements[(int)StatisticFigure].Variables);
+            }
+            finally
+            {
+                csvPlot.Reader.csvProcessData -= new EventHandler<CSV_Reader.csvProcessDataEvntArgs>(csvReader_csvProcessIntervalData);
+            }
         }
 
         private void bwIS_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             pcStatistic.Traces.removeAll();
+
+            // A failed run plots nothing rather than a partial series.
+            if (e.Error != null)
+            {
+                pcStatistic.Refresh();
+                if (calcIntervalStatsCompleted != null)
+                    calcIntervalStatsCompleted(this, EventArgs.Empty);
+                return;
+            }
 
             // The interval series is drawn as one trace at the interval start times.
             int i = pcStatistic.Traces.add(LineTypes.StairCase, System.Drawing.Color.Blue, 2);
@@ -990,7 +1021,8 @@ namespace HybridCSVReader
                 if (StatisticFigure == StatisticFigures.Bat_Temp)
                 {
                     dListY.Add(e.values[1]);
-                    count = 1;
+                    // The sample is averaged in below, as on every later row of the interval.
+                    count = 0;
                 }
                 else if (StatisticFigure == StatisticFigures.Fuel_Consumption)
                 {
@@ -1002,7 +1034,9 @@ namespace HybridCSVReader
                 else
                     dListY.Add(0.0);
             }
-            else
+            // Every row after the first adds the step that leads to it to its own interval, so the
+            // step that crosses a boundary counts too.
+            if (e.row > 0)
             {
                 switch (StatisticFigure)
                 {
