@@ -16,7 +16,7 @@ namespace HybridCSVReader
 	public class HybridStatistics
 	{
         #region Types and Consts
-        // Names of csv files (for better readability)
+        // Names of csv columns (for better readability)
         private const string BATTERY_VOLTAGE		= "Bat:Voltage";
         private const string FMP_CURRENT			= "FMP:Current";
         private const string FPV_CURRENT			= "FPV:Current";
@@ -535,7 +535,7 @@ namespace HybridCSVReader
         {
             ///////////////////
             /// Init
-            string[] csvFiles =
+            string[] csvColumns =
 				{
 					"Time",
 					BATTERY_VOLTAGE,
@@ -546,9 +546,9 @@ namespace HybridCSVReader
                     FPW_CURRENT
 				};
 
-            // Must match csvFiles.Length, because each row is copied into it with CopyTo, which
+            // Must match csvColumns.Length, because each row is copied into it with CopyTo, which
             // throws if the row is longer.
-            oldValues = new double[csvFiles.Length];
+            oldValues = new double[csvColumns.Length];
             
             /////////////////////
             /// Number crunching
@@ -558,7 +558,7 @@ namespace HybridCSVReader
             // process rows twice.
             try
             {
-                csvPlot.Reader.processData(csvFiles);
+                csvPlot.Reader.processData(csvColumns);
             }
             finally
             {
@@ -751,7 +751,7 @@ namespace HybridCSVReader
         /// <param name="e"></param>
         private void csvReader_csvProcessData(object sender, CSV_Reader.csvProcessDataEvntArgs e)
         {
-            // Column order follows csvFiles: 0 Time, 1 voltage, 2 FMP, 3 FPV, 4 load, 5 fuel, 6
+            // Column order follows csvColumns: 0 Time, 1 voltage, 2 FMP, 3 FPV, 4 load, 5 fuel, 6
             // gen state, 7 bat state, 8 Ah, 9 temp, 10 bat current, 11 FPW.
             double HoursPerTick = 1.0 / ticks_1h;
 

@@ -422,22 +422,22 @@ namespace P1_Plot
         /// </summary>
         protected virtual void paintLabelBox()
         {
-            Color trans = Color.Transparent;
+            Color transparent = Color.Transparent;
             Color border = Color.FromArgb(30, AxisLineColor);
             Color inner = AxisLineColor;
 
-            LabelBox.SetPixel(0, 1, trans);
-            LabelBox.SetPixel(0, 0, trans);
-            LabelBox.SetPixel(1, 0, trans);
-            LabelBox.SetPixel(LabelBox.Width - 2, 0, trans);
-            LabelBox.SetPixel(LabelBox.Width - 1, 0, trans);
-            LabelBox.SetPixel(LabelBox.Width - 1, 1, trans);
-            LabelBox.SetPixel(LabelBox.Width - 1, LabelBox.Height - 2, trans);
-            LabelBox.SetPixel(LabelBox.Width - 1, LabelBox.Height - 1, trans);
-            LabelBox.SetPixel(LabelBox.Width - 2, LabelBox.Height - 1, trans);
-            LabelBox.SetPixel(1, LabelBox.Height - 1, trans);
-            LabelBox.SetPixel(0, LabelBox.Height - 1, trans);
-            LabelBox.SetPixel(0, LabelBox.Height - 2, trans);
+            LabelBox.SetPixel(0, 1, transparent);
+            LabelBox.SetPixel(0, 0, transparent);
+            LabelBox.SetPixel(1, 0, transparent);
+            LabelBox.SetPixel(LabelBox.Width - 2, 0, transparent);
+            LabelBox.SetPixel(LabelBox.Width - 1, 0, transparent);
+            LabelBox.SetPixel(LabelBox.Width - 1, 1, transparent);
+            LabelBox.SetPixel(LabelBox.Width - 1, LabelBox.Height - 2, transparent);
+            LabelBox.SetPixel(LabelBox.Width - 1, LabelBox.Height - 1, transparent);
+            LabelBox.SetPixel(LabelBox.Width - 2, LabelBox.Height - 1, transparent);
+            LabelBox.SetPixel(1, LabelBox.Height - 1, transparent);
+            LabelBox.SetPixel(0, LabelBox.Height - 1, transparent);
+            LabelBox.SetPixel(0, LabelBox.Height - 2, transparent);
             LabelBox.SetPixel(1, 1, border);
             LabelBox.SetPixel(LabelBox.Width - 2, 1, border);
             LabelBox.SetPixel(LabelBox.Width - 2, LabelBox.Height - 2, border);

@@ -76,16 +76,16 @@ namespace P1_Plot
 
             // Moves both ends by half the change, so the centre stays in place; a factor above 1
             // narrows the range.
-            double unit = 0.5 * PC.ChartArea.Height / gain * (factor - 1);
+            double delta = 0.5 * PC.ChartArea.Height / gain * (factor - 1);
             if (Mode == PlotAxisMode.LIN)
             {
-                min += unit;
-                max -= unit;
+                min += delta;
+                max -= delta;
             }
             else
             {
-                min *= Math.Pow(10, unit);
-                max /= Math.Pow(10, unit);
+                min *= Math.Pow(10, delta);
+                max /= Math.Pow(10, delta);
             }
         }
 
@@ -166,7 +166,7 @@ namespace P1_Plot
 
         internal override void drawGrid(Graphics g, int offset)
         {
-            Pen grayBrush;
+            Pen grayPen;
             Font f = new Font(PC.Font.FontFamily,PC.Font.Size);
             Brush blackBrush = new SolidBrush(TickMarksColor);
             StringFormat stringFormat = new StringFormat();
@@ -179,8 +179,8 @@ namespace P1_Plot
 
 
             Pen blackPen = new Pen(TickMarksColor);
-            grayBrush = new Pen(GridLinesColor);
-            grayBrush.DashPattern = new float[] { 4, 2 };
+            grayPen = new Pen(GridLinesColor);
+            grayPen.DashPattern = new float[] { 4, 2 };
             if (Mode == PlotAxisMode.LIN)
             {
                 // The 0.05 * unit margin skips a label that would sit right on the max edge.
@@ -191,7 +191,7 @@ namespace P1_Plot
                         yPixel = (int)(gain * (newMin + trans) + .5);
 
                         if (GridLinesVisible && Active)
-                            g.DrawLine(grayBrush, PC.ChartArea.X, yPixel, PC.ChartArea.Right, yPixel);
+                            g.DrawLine(grayPen, PC.ChartArea.X, yPixel, PC.ChartArea.Right, yPixel);
 
                         if (TickMarksVisible)
                             g.DrawLine(blackPen, PC.ChartArea.X - offset, yPixel, PC.ChartArea.X - offset - 5, yPixel);
@@ -236,7 +236,7 @@ namespace P1_Plot
                     newMin = Math.Floor(minLog) + Math.Log10(minLog - Math.Floor(minLog)) + 1;
                     yPixel = (int)(gain * (newMin + trans) + .5);
                     if (GridLinesVisible && Active)
-                        g.DrawLine(grayBrush, PC.ChartArea.X, yPixel, PC.ChartArea.Right, yPixel);
+                        g.DrawLine(grayPen, PC.ChartArea.X, yPixel, PC.ChartArea.Right, yPixel);
                     // Only the decade lines (digit 1) get tick marks and labels; other digits draw
                     // grid lines only.
                     if (minLog - Math.Floor(minLog) < 0.15)
@@ -255,7 +255,7 @@ namespace P1_Plot
 
             }
             blackPen.Dispose();
-            grayBrush.Dispose();
+            grayPen.Dispose();
             f.Dispose();
             blackBrush.Dispose();
             stringFormat.Dispose();

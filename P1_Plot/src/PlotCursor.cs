@@ -140,7 +140,7 @@ namespace P1_Plot
 
             // The position may run past the last point (see the field note), so it is clamped to
             // the last index before indexing.
-            Position.Max(Trace.DataPoints.Count - 1);
+            Position.limit(Trace.DataPoints.Count - 1);
             ValueX_ = Trace.DataPoints[Position.I].X;
             ValueY_ = Trace.DataPoints[Position.I].Y + Trace.yOffset;
 
@@ -452,9 +452,9 @@ namespace P1_Plot
                 return new Scalar(s.D - d);
             }
             /// <summary>
-            /// Despite its name, this caps the position at i as an upper bound.
+            /// Caps the position at i as an upper bound.
             /// </summary>
-            public void Max(int i)
+            public void limit(int i)
             {
                 D = Math.Min(D, i);
             }

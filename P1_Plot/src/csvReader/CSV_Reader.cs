@@ -323,7 +323,7 @@ namespace P1_Plot.csvReader
             TraceItem[] items = new TraceItem[References.Length];
             double[] values = new double[References.Length];
             int iTime = -1;
-            csvProcessDataEvntArgs updateValuesEvnet = new csvProcessDataEvntArgs(values);
+            csvProcessDataEvntArgs updateValuesEvent = new csvProcessDataEvntArgs(values);
             for (int i = 0; i < References.Length; i++)
             {
                 items[i] = traces[References[i]];
@@ -337,8 +337,8 @@ namespace P1_Plot.csvReader
                 file.ReadLine();
                 file.ReadLine();
                 file.ReadLine();
-                updateValuesEvnet.row = 0;
-                while (updateValuesEvnet.row < rows && !file.EndOfStream)
+                updateValuesEvent.row = 0;
+                while (updateValuesEvent.row < rows && !file.EndOfStream)
                 {
                     string line = file.ReadLine();
                     string[] s = line.Split(Separator);
@@ -356,8 +356,8 @@ namespace P1_Plot.csvReader
                             
                     }
                     if (csvProcessData != null)
-                        csvProcessData(this, updateValuesEvnet);
-                    updateValuesEvnet.row++;
+                        csvProcessData(this, updateValuesEvent);
+                    updateValuesEvent.row++;
                 }
             }
         }
