@@ -35,7 +35,7 @@ namespace P1_Plot
                 gain = PC.ChartArea.Width / (max - min);
                 // trans is measured in value units, not pixels. Adding it before multiplying by
                 // gain shifts min onto the left edge of the chart area.
-                trans = (double)PC.ChartArea.X / gain - min;
+                trans = PC.ChartArea.X / gain - min;
                 // Only the linear mode derives a grid step here. Log mode fixes unit to 0.1 in
                 // scale(bool) and steps through leading digits in drawGrid.
                 updateLinGridSpacing();
@@ -45,7 +45,7 @@ namespace P1_Plot
                 // One decade takes Width / log10(max/min) pixels. Example: a range of 1 to 1000
                 // across 600 px gives 200 px per decade.
                 gain = PC.ChartArea.Width / Math.Log10(max / min);
-                trans = (double)PC.ChartArea.X / gain - Math.Log10(min);
+                trans = PC.ChartArea.X / gain - Math.Log10(min);
             }
         }
 
@@ -61,14 +61,12 @@ namespace P1_Plot
         {
             // The number of divisions is rounded up, so the step never comes out coarser than the
             // target density. Example: 500 px / 80 gives 6.25, which becomes 7 divisions.
-            double GridOvf = Math.Ceiling((double)PC.ChartArea.Width / (double)GridDensity);
+            double divisions = Math.Ceiling((double)PC.ChartArea.Width / (double)GridDensity);
             if (DateTimeScale)
             {
-                Rectangle CA = PC.ChartArea;
                 // On this scale min and max are DateTime ticks (100 ns each). The raw step per
                 // division is the span in ticks divided by the division count.
-                double dtdiv = Math.Ceiling((double)CA.Width / (double)GridDensity);
-                TimeSpan dt = new TimeSpan((long)((max - min) / dtdiv));
+                TimeSpan dt = new TimeSpan((long)((max - min) / divisions));
                 // Takes the first calendar step that is at least the raw step, so the ticks are
                 // never denser than GridDensity allows. The ladder must stay in the same ascending
                 // order as the TimeUnit members. Example: a 2 hour span over 7 divisions gives
@@ -128,9 +126,9 @@ namespace P1_Plot
             {
                 // The decade just below the raw step. Example: a span of 100 over 7 divisions
                 // gives a raw step of 14.28, so unit starts at 10.
-                unit = Math.Pow(10.0, Math.Floor(Math.Log10((max - min) / GridOvf)));
+                unit = Math.Pow(10.0, Math.Floor(Math.Log10((max - min) / divisions)));
                 // raster is the raw step's mantissa in [1, 10). Example: 14.28 / 10 gives 1.428.
-                double raster = (max - min) / GridOvf / unit;
+                double raster = (max - min) / divisions / unit;
                 // The cut points 1.25, 3.75 and 7.5 snap the mantissa to 1, 2, 5 or 10. A mantissa
                 // of 1.428 becomes 2, so the step in the example is 20. A mantissa at or below
                 // 1.25 keeps the step of 1 × unit.

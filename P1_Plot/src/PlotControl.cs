@@ -536,7 +536,7 @@ namespace P1_Plot
         case Keys.Left:
           handled = pCursors.moveActiveCursor(-2);
           //if not cursor is available, then scroll
-          if (!handled) scrollXY(-0.05, 000);
+          if (!handled) scrollXY(-0.05, 0);
           handled = true;
           RefreshAll();
           break;
@@ -557,7 +557,7 @@ namespace P1_Plot
         case Keys.Right:
           handled = pCursors.moveActiveCursor(2);
           //if not cursor is available, then scroll
-          if (!handled) scrollXY(0.05, 000);
+          if (!handled) scrollXY(0.05, 0);
           handled = true;
           RefreshAll();
           break;

@@ -195,7 +195,7 @@ namespace P1_Plot
                 // kept.
                 if (value != null && value is PlotAxisX)
                 {
-                    AxisX_ = (PlotAxisX)value;
+                    AxisX_ = value;
                 }
             }
         }
@@ -214,7 +214,7 @@ namespace P1_Plot
                 // kept.
                 if (value != null && value is PlotAxisY)
                 {
-                    AxisY_ = (PlotAxisY)value;
+                    AxisY_ = value;
                 }
             }
         }

@@ -19,7 +19,7 @@ namespace ApplicationUpdater.Controls
             {
                 string s = Items[e.Index].ToString();
                 SizeF sz = e.Graphics.MeasureString(s, this.Font, this.Width);
-                int AdditionalPixels = (e.Index == 0) ? 6 : 6;              // Avoid cuting the bottom line
+                int AdditionalPixels = 6;              // Avoid cuting the bottom line
                 e.ItemHeight = (int)sz.Height + AdditionalPixels;
                 e.ItemWidth = this.Width;
             }

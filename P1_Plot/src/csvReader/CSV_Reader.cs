@@ -41,9 +41,6 @@ namespace P1_Plot.csvReader
             this.separator = ',';
             this.traces = new TraceList();
 
-            NumberFormatInfo nfi = new NumberFormatInfo();
-            string s = nfi.NumberDecimalSeparator;
-
             readFileHeader();
         }
 
@@ -197,8 +194,7 @@ namespace P1_Plot.csvReader
                     return double.Parse(Value, CultureInfo.InvariantCulture);
                 else
                 {
-                    DateTime dt = new DateTime();
-                    dt = DateTime.ParseExact(Value, Format, null);
+                    DateTime dt = DateTime.ParseExact(Value, Format, null);
                     return dt.Ticks;
                 }
             }
